@@ -1,0 +1,8 @@
+//Component registered by its base class type
+public interface IRegisteredComponent
+{
+	/// <summary>
+	/// Returns the base type the component is registered under.
+	/// </summary>
+	System.Type GetRegisteredComponentBaseClassType();
+}
