@@ -25,7 +25,7 @@ public class AchievementsManager : MonoBehaviour {
         PlayerPrefsManager.SetLastAchievement(achievementID);
         SetFavoriteAchievement();
 
-        int functionToCall = (int)BackEndCalls.UPDATE_ACHIEVEMENTS;
+        int functionToCall = (int)BackEndCalls.UpdateAchievement;
         List<BackEndParameter> parameters = new List<BackEndParameter>();
 
         parameters.Add(new BackEndParameter("userID", userID.ToString()));
@@ -128,7 +128,7 @@ public class AchievementsManager : MonoBehaviour {
             // Drops the trailing comma, so [3, 7] becomes "3,7". At least one ID is needed.
             stringAchievementIDs = stringAchievementIDs.Substring(0, stringAchievementIDs.Length - 1);
         
-            int functionToCall = (int)BackEndCalls.UNLOCK_ACHIEVEMENTS;
+            int functionToCall = (int)BackEndCalls.UpdateAchievements;
             List<BackEndParameter> parameters = new List<BackEndParameter>();
 
             parameters.Add(new BackEndParameter("userID", GameInfo.gameInfo.user.ID.ToString()));

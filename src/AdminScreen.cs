@@ -111,7 +111,7 @@ public class AdminScreen : MonoBehaviour
 
     public void UnlockAllForOne()
     {
-        BackEndCalls call = BackEndCalls.UnlockAllCardsForUser;
+        BackEndCalls call = BackEndCalls.GiveAllStickers;
 
         List<BackEndParameter> parameters = new List<BackEndParameter>();
 

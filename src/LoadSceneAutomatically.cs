@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DG.Tweening;
 
 /// <summary>
 /// Splash step: after time seconds it routes a saved user onward, and sends anyone else to

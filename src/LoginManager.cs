@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using DentedPixel;
-using DG.Tweening;
 using GoogleFu;
 
 /// <summary>
@@ -177,8 +175,8 @@ public class LoginManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Picks the last table row whose trigger id starts with "A". Both branches then load
-    /// nextScene.
+    /// Picks the last table row whose trigger id starts with "A" and unlocks it. Both branches then
+    /// load nextScene.
     /// </summary>
     public void FirstAchievement()
     {
@@ -197,6 +195,7 @@ public class LoginManager : MonoBehaviour {
         if(firstAchievement!=null)
         {
             Debug.Log("unlock first achievement " + firstAchievement);
+            GameInfo.gameInfo.achievementsManager.UnlockMultipleAchievements(new List<int> { int.Parse(firstAchievement) });
 
             Application.LoadLevel(nextScene);
             AudioController.Play("button_next");
@@ -293,7 +292,7 @@ public class LoginManager : MonoBehaviour {
     /// </summary>
     public void CreateUser()
     {
-        BackEndCalls func = BackEndCalls.CreateUser;
+        BackEndCalls func = BackEndCalls.NewUser;
         List<BackEndParameter> param = new List<BackEndParameter>();
 
         param.Add(new BackEndParameter("email", emailField.text));

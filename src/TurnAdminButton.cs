@@ -153,7 +153,7 @@ public class TurnAdminButton : MonoBehaviour {
 		List<BackEndParameter> parameters;
 		switch (currentAccessType) {
 			case AccessType.Promoter:
-				BackEndCalls changeRoleCall = BackEndCalls.ChangeRole;
+				BackEndCalls changeRoleCall = BackEndCalls.ChangeAccessType;
 				parameters = new List<BackEndParameter>();
 				parameters.Add(new BackEndParameter("email", admin.selectUserNameLabel.text));
 				parameters.Add(new BackEndParameter("password", passwordField.text));
@@ -162,7 +162,7 @@ public class TurnAdminButton : MonoBehaviour {
 
 			break;
 			case AccessType.Company:
-				changeRoleCall = BackEndCalls.ChangeRole;
+				changeRoleCall = BackEndCalls.ChangeAccessType;
 				parameters = new List<BackEndParameter>();
 				parameters.Add(new BackEndParameter("email", admin.selectUserNameLabel.text));
 				parameters.Add(new BackEndParameter("password", companyPasswordField.text));
@@ -172,7 +172,7 @@ public class TurnAdminButton : MonoBehaviour {
 
 			break;
 			case AccessType.Admin:
-				changeRoleCall = BackEndCalls.ChangeRole;
+				changeRoleCall = BackEndCalls.ChangeAccessType;
 				parameters = new List<BackEndParameter>();
 				parameters.Add(new BackEndParameter("email", admin.selectUserNameLabel.text));
 				parameters.Add(new BackEndParameter("password", passwordField.text));

@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The app as the example starts it, fresh for each test, with what it prints captured.
+/// </summary>
+public abstract class App : IDisposable
+{
+	protected const string AdminEmail = "admin@apex.test";
+	protected const string AdminPassword = "secret";
+	readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	protected App()
+	{
+		Console.SetOut(output);
+		Host.Start(AdminEmail, AdminPassword);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+	}
+
+	protected string Printed
+	{
+		get { return output.ToString(); }
+	}
+
+	protected void Run(params string[] commands)
+	{
+		foreach (string command in commands) Host.Run(command);
+	}
+
+	protected static GameObject Find(string name)
+	{
+		return Host.Find(name);
+	}
+
+	protected static string TextOf(string name)
+	{
+		return Find(name).GetComponent<Text>().text;
+	}
+
+	/// <summary>
+	/// From the first scene to the login scene with the disclaimer accepted.
+	/// </summary>
+	protected void ToLogin()
+	{
+		Run("wait 4.5", "click Accept", "wait 0.2");
+	}
+
+	/// <summary>
+	/// A new account through the login scene, ending on the main scene.
+	/// </summary>
+	protected void SignUp(string email)
+	{
+		ToLogin();
+		Run("type EmailInput " + email, "click ChooseFood", "click Next", "click Confirm", "wait 0.1");
+	}
+
+	protected void LogInAdmin()
+	{
+		ToLogin();
+		Run("type EmailInput " + AdminEmail, "click Next", "type PasswordInput " + AdminPassword, "click EnterPassword", "wait 1.5");
+	}
+}
