@@ -45,7 +45,8 @@ public static class Host
 	}
 
 	/// <summary>
-	/// Runs one typed command, then one frame.
+	/// Runs one typed command, then frames with no time passing until the calls it started are
+	/// answered.
 	/// </summary>
 	public static void Run(string line)
 	{
@@ -67,7 +68,7 @@ public static class Host
 		{
 			case "wait":
 				for (int i = (int)Math.Round(float.Parse(rest, CultureInfo.InvariantCulture) * 10); i > 0; i--) SceneManager.Frame(0.1f);
-				return;
+				break;
 			case "show":
 				Console.WriteLine("scene " + Application.loadedLevelName);
 				foreach (GameObject root in SceneManager.GetRootGameObjects()) Show(root, "");
@@ -91,7 +92,7 @@ public static class Host
 				Console.WriteLine("commands: call OBJECT METHOD [ARG], click OBJECT, type OBJECT TEXT, wait SECONDS, show, load SCENE");
 				return;
 		}
-		SceneManager.Frame(0);
+		for (int frames = 0; frames == 0 || (SceneManager.busy && frames < 50); frames++) SceneManager.Frame(0);
 	}
 
 	/// <summary>
@@ -99,9 +100,9 @@ public static class Host
 	/// </summary>
 	public static GameObject Find(string name)
 	{
-		string[] parts = name.Split('#');
-		int index = parts.Length > 1 ? int.Parse(parts[1]) - 1 : 0;
-		string[] path = parts[0].Split('/');
+		int mark = name.LastIndexOf('#');
+		int index = mark > 0 && int.TryParse(name.Substring(mark + 1), out int n) ? n - 1 : 0;
+		string[] path = (index > 0 || name.EndsWith("#1") ? name.Substring(0, mark) : name).Split('/');
 		return SceneManager.GetRootGameObjects().SelectMany(Tree).Where(g => g.activeInHierarchy && EndsWith(g.transform, path, path.Length - 1)).ElementAtOrDefault(index);
 	}
 
@@ -137,7 +138,7 @@ public static class Host
 			toggle.isOn = !toggle.isOn;
 			toggle.onValueChanged.Invoke();
 		}
-		else Console.WriteLine(target.name + " takes no click");
+		else Console.WriteLine(target.name + " takes no click now");
 	}
 
 	/// <summary>

@@ -32,6 +32,14 @@ namespace UnityEngine.SceneManagement
 		public static string loadedScene { get; private set; } = "";
 
 		/// <summary>
+		/// True while a coroutine waits for a later frame or a behaviour for its Start.
+		/// </summary>
+		public static bool busy
+		{
+			get { return waiting.Count > 0 || LiveBehaviours().Any(b => !b.started); }
+		}
+
+		/// <summary>
 		/// Empties the engine: no objects, scenes, timers or saved preferences.
 		/// </summary>
 		public static void Reset()
@@ -153,17 +161,12 @@ namespace UnityEngine.SceneManagement
 		}
 
 		/// <summary>
-		/// Runs a coroutine to its next yield. A finished WWW lets it go on at once; anything else
-		/// waits for the next frame.
+		/// Runs a coroutine to its next yield; it goes on in the next frame, when the WWW it may
+		/// yield is done.
 		/// </summary>
 		static void Step(MonoBehaviour owner, IEnumerator routine)
 		{
-			while (routine.MoveNext())
-			{
-				if (routine.Current is WWW) continue;
-				waiting.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(owner, routine));
-				return;
-			}
+			if (routine.MoveNext()) waiting.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(owner, routine));
 		}
 
 		/// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -46,6 +47,22 @@ public abstract class App : IDisposable
 	protected static string TextOf(string name)
 	{
 		return Find(name).GetComponent<Text>().text;
+	}
+
+	protected static bool Shown(string name)
+	{
+		return Find(name) != null;
+	}
+
+	/// <summary>
+	/// A back-end call as another device would make it, answered as T.
+	/// </summary>
+	protected static T Ask<T>(BackEndCalls call, params string[] fields)
+	{
+		WWWForm form = new WWWForm();
+		form.AddField("function", ((int)call).ToString());
+		for (int i = 0; i < fields.Length; i += 2) form.AddField(fields[i], fields[i + 1]);
+		return JsonConvert.DeserializeObject<T>(new WWW(StaticBackEnd.address, form).text);
 	}
 
 	/// <summary>
