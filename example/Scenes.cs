@@ -101,9 +101,10 @@ public static class Scenes
 	static GameObject AchievementItem(string name)
 	{
 		GameObject item = Obj(name);
-		item.AddComponent<Image>();
+		item.AddComponent<Image>().color = Color.gray;
 		AchievementDisplay display = item.AddComponent<AchievementDisplay>();
 		display.image = Add<Image>("Icon", item);
+		display.image.color = Color.gray;
 		display.title = Label("Title", item);
 		display.description = Label("Description", item);
 		item.AddComponent<Button>().onClick.AddListener(display.OnClick);
