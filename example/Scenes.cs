@@ -107,7 +107,6 @@ public static class Scenes
 		display.image.color = Color.gray;
 		display.title = Label("Title", item);
 		display.description = Label("Description", item);
-		item.AddComponent<Button>().onClick.AddListener(display.OnClick);
 		return Prefab(item);
 	}
 
@@ -342,6 +341,7 @@ public static class Scenes
 		GameObject go = Obj("Achievements Screen");
 		AchievementsScreen screen = go.AddComponent<AchievementsScreen>();
 		screen.listItem = AchievementItem("Achievement");
+		screen.listItem.AddComponent<Button>().onClick.AddListener(screen.listItem.GetComponent<AchievementDisplay>().OnClick);
 		screen.grid = Obj("Grid", go).transform;
 		screen.favorite = Add<Image>("Favorite", go);
 		screen.cuponsLabel = Label("Cupons", go);

@@ -82,6 +82,18 @@ public abstract class App : IDisposable
 		Run("type EmailInput " + email, "click ChooseFood", "click Next", "click Confirm", "wait 0.1");
 	}
 
+	/// <summary>
+	/// A client past the tutorial, with these cards besides the first ones, on the main scene.
+	/// </summary>
+	protected void LogInClient(string cardIDs = "")
+	{
+		Ask<bool>(BackEndCalls.NewUser, "email", "ann@shop.com", "accessType", "0", "area", "Retail", "password", "0");
+		if (cardIDs.Length > 0) Ask<bool>(BackEndCalls.GiveAnyStickers, "email", "ann@shop.com", "stickerIDs", cardIDs);
+		PlayerPrefsManager.SetTutorial();
+		ToLogin();
+		Run("type EmailInput ann@shop.com", "click Next", "wait 1.1");
+	}
+
 	protected void LogInAdmin()
 	{
 		ToLogin();

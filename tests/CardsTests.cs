@@ -20,18 +20,6 @@ public class CardsTests : App
 		return Enumerable.Range(1, 5).Select(i => Find("Pack/Logo#" + i)).Where(g => g != null).Select(g => g.GetComponent<Image>().sprite.name).ToArray();
 	}
 
-	/// <summary>
-	/// A client past the tutorial, with these cards besides the first ones, on the main scene.
-	/// </summary>
-	void LogInClient(string cardIDs = "")
-	{
-		Ask<bool>(BackEndCalls.NewUser, "email", "ann@shop.com", "accessType", "0", "area", "Retail", "password", "0");
-		if (cardIDs.Length > 0) Ask<bool>(BackEndCalls.GiveAnyStickers, "email", "ann@shop.com", "stickerIDs", cardIDs);
-		PlayerPrefsManager.SetTutorial();
-		ToLogin();
-		Run("type EmailInput ann@shop.com", "click Next", "wait 1.1");
-	}
-
 	[Fact]
 	public void PacksOpenWithTheUsersCardsAndKeepFavorites()
 	{

@@ -67,11 +67,8 @@ public class RulesTests : App
 	[Fact]
 	public void FullCompanyPackNeedsNoLockedCards()
 	{
-		Ask<bool>(BackEndCalls.NewUser, "email", "ann@shop.com", "accessType", "0", "area", "Retail", "password", "0");
-		Ask<bool>(BackEndCalls.GiveAnyStickers, "email", "ann@shop.com", "stickerIDs", "2,3,4");
-		PlayerPrefsManager.SetTutorial();
-		ToLogin();
-		Run("type EmailInput ann@shop.com", "click Next", "wait 1.1", "click Pack#4", "wait 1");
+		LogInClient("2,3,4");
+		Run("click Pack#4", "wait 1");
 		Assert.Equal(new[] { "Card1", "Card2", "Card3" }, Enumerable.Range(0, 3).Select(i => Find("Cards").transform.GetChild(i).gameObject.name));
 		Assert.False(Shown("Locked"));
 	}

@@ -49,6 +49,24 @@ public class StartTests : App
 	}
 
 	[Fact]
+	public void SceneButtonsGoThroughLoading()
+	{
+		LogInClient();
+		Run("click ToAchievements");
+		Assert.EndsWith("audio: button_next", Printed.Trim());
+		Assert.Equal(Scenes.Loading, Application.loadedLevelName);
+		Run("wait 1.1");
+		Assert.Equal(Scenes.Achievements, Application.loadedLevelName);
+		Run("click Back", "wait 1.1", "click Reload");
+		Assert.Equal(Scenes.Main, GameInfo.gameInfo.sceneToLoad);
+		Run("wait 1.1", "call ToAdmin OnClickWithDelay 0.5", "wait 0.4");
+		Assert.Equal(Scenes.Main, Application.loadedLevelName);
+		Run("wait 0.1");
+		Assert.Equal(Scenes.Loading, Application.loadedLevelName);
+		Assert.Equal(Scenes.Admin, GameInfo.gameInfo.sceneToLoad);
+	}
+
+	[Fact]
 	public void HudSurvivesSceneLoadsUnderEachCanvas()
 	{
 		GameInfo hud = GameInfo.gameInfo;
