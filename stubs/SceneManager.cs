@@ -248,7 +248,7 @@ namespace UnityEngine.SceneManagement
 				if (!(pair.Key is Component) || pair.Key is Transform) continue;
 				for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-						if (!f.IsNotSerialized) f.SetValue(pair.Value, MapValue(f.GetValue(pair.Key), map));
+						if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(pair.Value, MapValue(f.GetValue(pair.Key), map));
 			}
 			Activate(copy);
 			return (Object)map[original];
