@@ -35,14 +35,7 @@ public class CardsDisplay : MonoBehaviour {
 	}
 
 	void CreatePacks() {
-		List<string> packs = new List<string>();
-		for (int i = 0; i < cardsManager.brasilCards.Count; i++) {
-			if (!packs.Contains(cardsManager.brasilCards[i].companyName)) {
-				packs.Add(cardsManager.brasilCards[i].companyName);
-			}
-		}
-		packs.Sort();
-
+		List<string> packs = cardsManager.brasilPacks;
 		for (int i = 0; i < packs.Count; i++) {
 			List<Sticker> backStickers = cardsManager.brasilCards.FindAll(s => s.companyName == packs[i]);
 			List<Sprite> sprites = new List<Sprite>();

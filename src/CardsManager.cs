@@ -12,11 +12,14 @@ public class CardsManager : MonoBehaviour {
 	[System.NonSerialized] public List<Sticker> backgroundCards = new List<Sticker>();
 	[System.NonSerialized] public List<Sticker> brasilCards = new List<Sticker>();
 	[System.NonSerialized] public int numberOfBrasilPacks;
+	/// <summary>
+	/// The Brasil packs' names, in order.
+	/// </summary>
+	[System.NonSerialized] public List<string> brasilPacks = new List<string>();
 	[System.NonSerialized] public List<Sticker> userCards;
 	[System.NonSerialized] public bool isGettingCards = false;
 
 	void Awake() {
-		List<string> packs = new List<string>();
 		for (int i = 0; i < Stickers_GoogleFu.Instance.Rows.Count; i++) {
 			Stickers_GoogleFuRow row = Stickers_GoogleFu.Instance.Rows[i];
 			string[] color = row._color.Split(',');
@@ -41,12 +44,13 @@ public class CardsManager : MonoBehaviour {
 			}
 			else if (sticker.cardType == 8) {
 				brasilCards.Add(sticker);
-				if (!packs.Contains(sticker.companyName)) {
-					packs.Add(sticker.companyName);
+				if (!brasilPacks.Contains(sticker.companyName)) {
+					brasilPacks.Add(sticker.companyName);
 				}
 			}
 		}
-		numberOfBrasilPacks = packs.Count;
+		brasilPacks.Sort();
+		numberOfBrasilPacks = brasilPacks.Count;
 	}
 
 	/// <summary>
