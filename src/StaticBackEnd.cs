@@ -8,7 +8,8 @@ using UnityEngine;
 /// Posts a call to the back end: the form field "function" holds the BackEndCalls number and each
 /// parameter goes in a field of its own name. The JSON answer, read into the callback's type, goes
 /// to onSuccess; a failed request calls onError. showLoading shows GameInfo's loading indicator for
-/// the call's length.
+/// the call's length; EndLoading pairs StartLoading only on the scene that started the call, and on
+/// another scene only the indicator is hidden.
 /// </summary>
 public static class StaticBackEnd {
 	/// <summary>
@@ -55,6 +56,7 @@ public static class StaticBackEnd {
 			form.AddField(parameters[i].name, parameters[i].value);
 		}
 
+		string scene = Application.loadedLevelName;
 		if (showLoading) {
 			GameInfo.gameInfo.StartLoading();
 		}
@@ -62,8 +64,11 @@ public static class StaticBackEnd {
 		WWW www = new WWW(address, form);
 		yield return www;
 
-		if (showLoading) {
+		if (showLoading && Application.loadedLevelName == scene) {
 			GameInfo.gameInfo.EndLoading();
+		}
+		else if (showLoading) {
+			GameInfo.gameInfo.loading.SetActive(false);
 		}
 
 		if (www.error != null) {

@@ -12,6 +12,7 @@ public class LoginTests : App
 		Assert.True(Shown("EmailConfirmationPopUp"));
 		Run("click Confirm");
 		Assert.Equal(Scenes.Main, Application.loadedLevelName);
+		Assert.True(Find("Canvas 2D").GetComponent<CanvasGroup>().blocksRaycasts);
 		User user = PlayerPrefsManager.GetLoggedUser();
 		Assert.Equal("joe@shop.com", user.email);
 		Assert.Equal("Food", user.area);
