@@ -19,8 +19,8 @@ public static class Host
 	public static void Main()
 	{
 		string password = Guid.NewGuid().ToString("N").Substring(0, 8);
-		Start("admin@apex.test", password);
-		Console.WriteLine("back end at " + StaticBackEnd.address + "; admin account: admin@apex.test, password " + password);
+		Start("admin@cards.test", password);
+		Console.WriteLine("back end at " + StaticBackEnd.address + "; admin account: admin@cards.test, password " + password);
 		string line;
 		while ((line = Console.ReadLine()) != null) Run(line);
 		server.Dispose();
@@ -135,7 +135,11 @@ public static class Host
 		if (button != null && button.interactable) button.onClick.Invoke();
 		else if (toggle != null)
 		{
-			toggle.isOn = !toggle.isOn;
+			// Toggles beside it make one group: it turns on and they turn off.
+			Transform parent = target.transform.parent;
+			Toggle[] group = parent == null ? new Toggle[0] : Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).GetComponent<Toggle>()).Where(t => t != null && t != toggle).ToArray();
+			foreach (Toggle other in group) other.isOn = false;
+			toggle.isOn = group.Length > 0 || !toggle.isOn;
 			toggle.onValueChanged.Invoke();
 		}
 		else Console.WriteLine(target.name + " takes no click now");
@@ -182,6 +186,8 @@ public static class Host
 		Image image = go.GetComponent<Image>();
 		Button button = go.GetComponent<Button>();
 		Toggle toggle = go.GetComponent<Toggle>();
+		Animator animator = go.GetComponent<Animator>();
+		if (animator != null && animator.state.Length > 0) line += " (" + animator.state + ")";
 		if (text != null) line += " \"" + text.text + "\"";
 		if (label != null) line += " \"" + label.text + "\"";
 		if (image != null && image.sprite != null) line += " <" + image.sprite.name + ">";

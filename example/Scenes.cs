@@ -11,13 +11,13 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-	public const string First = "APEX-START";
+	public const string First = "Start";
 	public const string Login = "APEX-LOGIN";
 	public const string Loading = "Loading";
 	public const string Main = "APEX-MAIN APP";
 	public const string Achievements = "APEX - Achievements";
-	public const string Admin = "APEX-ADMIN";
-	public const string BackEnd = "APEX-BACKEND";
+	public const string Admin = "Admin";
+	public const string BackEnd = "BackEnd";
 
 	public static void Register()
 	{
@@ -425,12 +425,14 @@ public static class Scenes
 		staff.passwordField = Label("PasswordField", staff.passwordPopUp);
 		staff.passwordField.gameObject.AddComponent<InputField>().onValueChanged.AddListener(staff.CheckPassword);
 		staff.enterConfirmPassword = Btn("EnterConfirmPassword", staff.passwordPopUp, staff.ConfirmPassword, () => confirm.SetActive(true));
+		staff.enterConfirmPassword.interactable = false;
 
 		staff.companyPasswordPopUp = PopUp("CompanyPasswordPopUp", staff.gameObject, "Company and password of the new account");
 		admin.companyEnterPasswordLabel = Label("CompanyEnterPasswordName", staff.companyPasswordPopUp);
 		staff.companyPasswordField = Label("CompanyPasswordField", staff.companyPasswordPopUp);
 		staff.companyPasswordField.gameObject.AddComponent<InputField>().onValueChanged.AddListener(staff.CheckPassword);
 		staff.companyEnterConfimPassword = Btn("CompanyEnterConfirmPassword", staff.companyPasswordPopUp, staff.ConfirmPassword, () => confirm.SetActive(true));
+		staff.companyEnterConfimPassword.interactable = false;
 		staff.companyGrid = Obj("Companies", staff.companyPasswordPopUp).transform;
 		GameObject company = Obj("CompanyButton");
 		CompanyAdminButton companyButton = company.AddComponent<CompanyAdminButton>();

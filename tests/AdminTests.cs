@@ -74,6 +74,7 @@ public class AdminTests : App
 		Assert.Equal(new[] { "Acme Coffee", "Blue Bikes" }, new[] { TextOf("CompanyButton/Name#1"), TextOf("CompanyButton/Name#2") });
 		Assert.Equal(staff.chosenColor, staff.companyImage.color);
 		Assert.Equal(staff.defaultColor, staff.promoterImage.color);
+		Assert.False(staff.companyEnterConfimPassword.interactable);
 		Run("type CompanyPasswordField pw", "wait 0.1");
 		Assert.False(staff.companyEnterConfimPassword.interactable);
 		Run("click CompanyButton#2", "wait 0.1");
@@ -94,8 +95,12 @@ public class AdminTests : App
 		ToAdminScreen();
 		Run("click User#2", "click EnableStaff", "click Admin", "click ConfirmRole");
 		Assert.True(Shown("PasswordPopUp"));
+		Button enter = Find("EnterConfirmPassword").GetComponent<Button>();
+		Assert.False(enter.interactable);
+		Run("type PasswordField boss", "wait 0.1");
+		Assert.True(enter.interactable);
 		Run("type PasswordField ", "wait 0.1");
-		Assert.False(Find("EnterConfirmPassword").GetComponent<Button>().interactable);
+		Assert.False(enter.interactable);
 		Run("type PasswordField boss", "wait 0.1", "click EnterConfirmPassword", "click Yes");
 		Assert.Equal("Admin", TextOf("AccessType"));
 		Assert.Equal(AccessType.Admin, Ask<User>(BackEndCalls.Login, "email", Ann, "password", "boss").accessType);

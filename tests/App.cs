@@ -13,7 +13,7 @@ using Xunit;
 /// </summary>
 public abstract class App : IDisposable
 {
-	protected const string AdminEmail = "admin@apex.test";
+	protected const string AdminEmail = "admin@cards.test";
 	protected const string AdminPassword = "secret";
 	readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;

@@ -61,6 +61,8 @@ public class CardsTests : App
 		Assert.Empty(ShownPacks());
 		Run("click TabBrasil");
 		Assert.Equal(new[] { "samba_logo", "pizza_logo", "beach_logo" }, ShownPacks());
+		Run("click TabA-M");
+		Assert.Equal(new[] { "TabA-M" }, new[] { "TabBrasil", "TabA-M", "TabN-Z", "TabFavorites" }.Where(tab => Find(tab).GetComponent<Toggle>().isOn));
 	}
 
 	[Fact]
@@ -128,7 +130,8 @@ public class CardsTests : App
 		Assert.False(main.blocksRaycasts);
 		Run("call GameInfo CancelConfig");
 		Assert.True(main.blocksRaycasts);
-		Assert.Equal("reverse", GameInfo.gameInfo.config.GetComponent<Animator>().state);
+		Run("show");
+		Assert.Contains("Config (reverse)", Printed);
 		Run("call GameInfo StartLoading");
 		Assert.True(Shown("LoadingIndicator"));
 		Assert.False(main.blocksRaycasts);

@@ -83,6 +83,8 @@ public class StartTests : App
 	public void HudSoundTogglesSetAndKeepTheVolume()
 	{
 		Run("click ConfigButton", "click SoundOff");
+		Assert.False(Find("SoundOn").GetComponent<Toggle>().isOn);
+		Assert.True(Find("SoundOff").GetComponent<Toggle>().isOn);
 		Assert.Equal(0, AudioController.GetGlobalVolume());
 		Assert.Equal(0, PlayerPrefsManager.GetVolume());
 		Assert.DoesNotContain("button_next", Printed);
