@@ -101,9 +101,14 @@ public static class Host
 	public static GameObject Find(string name)
 	{
 		int mark = name.LastIndexOf('#');
-		int index = mark > 0 && int.TryParse(name.Substring(mark + 1), out int n) ? n - 1 : 0;
-		string[] path = (index > 0 || name.EndsWith("#1") ? name.Substring(0, mark) : name).Split('/');
-		return SceneManager.GetRootGameObjects().SelectMany(Tree).Where(g => g.activeInHierarchy && EndsWith(g.transform, path, path.Length - 1)).ElementAtOrDefault(index);
+		int index = 0;
+		if (mark > 0 && int.TryParse(name.Substring(mark + 1), out int n))
+		{
+			index = n - 1;
+			name = name.Substring(0, mark);
+		}
+		string[] path = name.Split('/');
+		return SceneManager.All().Where(g => g.activeInHierarchy && EndsWith(g.transform, path, path.Length - 1)).ElementAtOrDefault(index);
 	}
 
 	static bool EndsWith(Transform t, string[] path, int last)
@@ -119,13 +124,6 @@ public static class Host
 			if (found != null) return found;
 		}
 		throw new ArgumentException("no active object " + string.Join(" ", words));
-	}
-
-	static System.Collections.Generic.IEnumerable<GameObject> Tree(GameObject go)
-	{
-		yield return go;
-		for (int i = 0; i < go.transform.childCount; i++)
-			foreach (GameObject g in Tree(go.transform.GetChild(i).gameObject)) yield return g;
 	}
 
 	static void Click(GameObject target)

@@ -95,7 +95,10 @@ namespace UnityEngine.SceneManagement
 			return roots.ToArray();
 		}
 
-		internal static IEnumerable<GameObject> All()
+		/// <summary>
+		/// Every scene object, each root followed by its children.
+		/// </summary>
+		public static IEnumerable<GameObject> All()
 		{
 			return roots.ToList().SelectMany(Tree);
 		}
