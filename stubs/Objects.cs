@@ -26,7 +26,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Object copy = SceneManager.Clone(original);
-			((copy as GameObject) ?? ((Component)copy).gameObject).transform.position = position;
+			GameObjectOf(copy).transform.position = position;
 			return copy;
 		}
 
@@ -37,7 +37,15 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object o)
 		{
-			((o as GameObject) ?? ((Component)o).gameObject).kept = true;
+			GameObjectOf(o).kept = true;
+		}
+
+		/// <summary>
+		/// The object itself, or the object a component sits on.
+		/// </summary>
+		internal static GameObject GameObjectOf(Object o)
+		{
+			return (o as GameObject) ?? ((Component)o).gameObject;
 		}
 	}
 

@@ -241,7 +241,7 @@ namespace UnityEngine.SceneManagement
 		/// </summary>
 		internal static Object Clone(Object original)
 		{
-			GameObject source = (original as GameObject) ?? ((Component)original).gameObject;
+			GameObject source = Object.GameObjectOf(original);
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			building++;
 			GameObject copy = CopyTree(source, null, map);
