@@ -6,11 +6,11 @@ using Xunit;
 
 public class AdminTests : App
 {
-	const string Ann = "ann@shop.com";
+	const string Ann = ClientEmail;
 
 	void ToAdminScreen()
 	{
-		Ask<bool>(BackEndCalls.NewUser, "email", Ann, "accessType", "0", "area", "Retail", "password", "0");
+		AddClient();
 		LogInAdmin();
 		Run("click ToAdmin", "wait 1.2");
 		Assert.Equal(Scenes.Admin, Application.loadedLevelName);

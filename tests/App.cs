@@ -15,6 +15,7 @@ public abstract class App : IDisposable
 {
 	protected const string AdminEmail = "admin@cards.test";
 	protected const string AdminPassword = "secret";
+	protected const string ClientEmail = "ann@shop.com";
 	readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;
 
@@ -83,15 +84,23 @@ public abstract class App : IDisposable
 	}
 
 	/// <summary>
+	/// A client account with no password, made on the back end.
+	/// </summary>
+	protected static void AddClient()
+	{
+		Ask<bool>(BackEndCalls.NewUser, "email", ClientEmail, "accessType", "0", "area", "Retail", "password", "0");
+	}
+
+	/// <summary>
 	/// A client past the tutorial, with these cards besides the first ones, on the main scene.
 	/// </summary>
 	protected void LogInClient(string cardIDs = "")
 	{
-		Ask<bool>(BackEndCalls.NewUser, "email", "ann@shop.com", "accessType", "0", "area", "Retail", "password", "0");
-		if (cardIDs.Length > 0) Ask<bool>(BackEndCalls.GiveAnyStickers, "email", "ann@shop.com", "stickerIDs", cardIDs);
+		AddClient();
+		if (cardIDs.Length > 0) Ask<bool>(BackEndCalls.GiveAnyStickers, "email", ClientEmail, "stickerIDs", cardIDs);
 		PlayerPrefsManager.SetTutorial();
 		ToLogin();
-		Run("type EmailInput ann@shop.com", "click Next", "wait 1.1");
+		Run("type EmailInput " + ClientEmail, "click Next", "wait 1.1");
 	}
 
 	protected void LogInAdmin()

@@ -48,9 +48,9 @@ public class LoginTests : App
 	[Fact]
 	public void KnownClientLogsInAtOnce()
 	{
-		Ask<bool>(BackEndCalls.NewUser, "email", "ann@shop.com", "accessType", "0", "area", "Retail", "password", "0");
+		AddClient();
 		ToLogin();
-		Run("type EmailInput ann@shop.com", "click Next");
+		Run("type EmailInput " + ClientEmail, "click Next");
 		Assert.Equal(Scenes.Loading, Application.loadedLevelName);
 		Assert.Equal("ann", TextOf("GameInfo/Name"));
 		Assert.Equal(-1, PlayerPrefsManager.GetLastAchievement());
