@@ -17,7 +17,7 @@ public class PageManager : MonoBehaviour {
     void Start()
     {
         leftButton.interactable = false;
-        rightButton.interactable = true;
+        rightButton.interactable = items.Count > 1;
     }
 
 	public void GoRight ()
