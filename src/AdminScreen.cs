@@ -122,7 +122,7 @@ public class AdminScreen : MonoBehaviour
 
     void OnUnlockAllForOne(bool result)
     {
-        cardsUnlocked.SetActive(true);
+        cardsUnlocked.SetActive(result);
     }
 
     void OnUnlockAllForOneError()
@@ -170,7 +170,7 @@ public class AdminScreen : MonoBehaviour
 
 	public void OnUnlockAll(bool result)
 	{
-		cardsUnlocked.SetActive(true);
+		cardsUnlocked.SetActive(result);
 
         Debug.Log("OnUnlockAll: " + result);
     }

@@ -17,10 +17,9 @@ public class Sticker {
 	public List<StickerParameter> info = new List<StickerParameter>();
 	
 	/// <summary>
-	/// -1 and null mean keep the current value. The name defaults to an empty string, not null, so
-	/// omitting it overwrites companyName.
+	/// -1 and null mean keep the current value.
 	/// </summary>
-	public void SetInfo(int _ID = -1, int _cardType = -1, int _companyID = -1, string _companyName = "", TripleInt _color = null, List<StickerParameter> _info = null) {
+	public void SetInfo(int _ID = -1, int _cardType = -1, int _companyID = -1, string _companyName = null, TripleInt _color = null, List<StickerParameter> _info = null) {
 		if (_ID != -1) {
 			ID = _ID;
 		}

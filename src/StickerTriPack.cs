@@ -168,7 +168,7 @@ public class StickerTriPack : MonoBehaviour {
 	public void ActualDestroyThis() {
 		// Re-enables raycasts on the main GameInfo canvas.
 		GameInfo.gameInfo.GetComponent<CanvasGroup>().blocksRaycasts = true;
-		if (stickerPack.triPack = gameObject) {
+		if (stickerPack.triPack == gameObject) {
 			stickerPack.triPack = null;
 		}
 		Destroy(gameObject);

@@ -67,6 +67,7 @@ public class UnlockCards : MonoBehaviour{
 		GameInfo.gameInfo.EndLoading();
 		// A fresh selection list each rebuild, so IDs picked before an unlock are not sent again.
 		stickerIDs = new List<int>();
+		CheckSelectedStickers();
 		//Geth the companies and stickers cards of the game from storage
 		List<Sticker> backgroundCards = cardsManager.backgroundCards;
 		List<Sticker> brasilCards = cardsManager.brasilCards;
@@ -164,7 +165,7 @@ public class UnlockCards : MonoBehaviour{
 		GameInfo.gameInfo.EndLoading();
 		// Reloads from the server so the grid shows what was just unlocked.
 		PrepareStickers();
-		cardsUnlocked.SetActive(true);
+		cardsUnlocked.SetActive(result);
 
 	}
 	
