@@ -121,7 +121,7 @@ public class StartTests : App
 		Assert.False(Find("PageLeft").GetComponent<Button>().interactable);
 		Assert.True(Find("PageRight").GetComponent<Button>().interactable);
 		// A single page: the right button starts off.
-		Run("load APEX-LOGIN");
+		Run("load " + Scenes.Login);
 		UnityEngine.SceneManagement.SceneManager.All().First(g => g.name == "Help").GetComponent<PageManager>().items.RemoveRange(1, 2);
 		Run("click HelpButton", "click PageRight");
 		Assert.False(Find("PageRight").GetComponent<Button>().interactable);
