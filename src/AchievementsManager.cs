@@ -25,14 +25,13 @@ public class AchievementsManager : MonoBehaviour {
         PlayerPrefsManager.SetLastAchievement(achievementID);
         SetFavoriteAchievement();
 
-        int functionToCall = (int)BackEndCalls.UpdateAchievement;
         List<BackEndParameter> parameters = new List<BackEndParameter>();
 
         parameters.Add(new BackEndParameter("userID", userID.ToString()));
         parameters.Add(new BackEndParameter("achievementID", achievementID.ToString()));
         parameters.Add(new BackEndParameter("completePercentage", "100"));
 
-        StartCoroutine(StaticBackEnd.CallBackEndFunction((BackEndCalls)functionToCall, parameters, OnAchievementUpdated, OnAchievementUpdatedError, true));
+        StartCoroutine(StaticBackEnd.CallBackEndFunction(BackEndCalls.UpdateAchievement, parameters, OnAchievementUpdated, OnAchievementUpdatedError, true));
     }
 
     public void OnAchievementUpdated(Achievement result = null)
@@ -128,13 +127,12 @@ public class AchievementsManager : MonoBehaviour {
             // Drops the trailing comma, so [3, 7] becomes "3,7". At least one ID is needed.
             stringAchievementIDs = stringAchievementIDs.Substring(0, stringAchievementIDs.Length - 1);
         
-            int functionToCall = (int)BackEndCalls.UpdateAchievements;
             List<BackEndParameter> parameters = new List<BackEndParameter>();
 
             parameters.Add(new BackEndParameter("userID", GameInfo.gameInfo.user.ID.ToString()));
             parameters.Add(new BackEndParameter("achievementIDs", stringAchievementIDs));
 
-            StartCoroutine(StaticBackEnd.CallBackEndFunction((BackEndCalls)functionToCall, parameters, OnUnlockAchievements, OnUnlockAchievementsError, true));
+            StartCoroutine(StaticBackEnd.CallBackEndFunction(BackEndCalls.UpdateAchievements, parameters, OnUnlockAchievements, OnUnlockAchievementsError, true));
         }
         else
         {

@@ -54,11 +54,10 @@ public class UnlockCards : MonoBehaviour{
 	public void PrepareStickers(){
 		// Clears the old buttons before the request, so the grid stays empty while loading.
 		DestroyStickers();
-		int bac = (int)BackEndCalls.GetUserStickers;
 		List<BackEndParameter> parameters = new List<BackEndParameter>();
 		// The selected user is identified by the text shown in the admin's user label.
 		parameters.Add (new BackEndParameter ("email", admin.selectUserNameLabel.text));
-		StartCoroutine(StaticBackEnd.CallBackEndFunction((BackEndCalls)bac, parameters, OnStickersDisplay, OnError));
+		StartCoroutine(StaticBackEnd.CallBackEndFunction(BackEndCalls.GetUserStickers, parameters, OnStickersDisplay, OnError));
 		GameInfo.gameInfo.StartLoading();
 	}
 	//When the back end returns, parse the sticker information to initialize the stickers
@@ -150,12 +149,11 @@ public class UnlockCards : MonoBehaviour{
 
 		GameInfo.gameInfo.StartLoading();
 
-		int bac = (int)BackEndCalls.GiveAnyStickers;
 		List<BackEndParameter> parameters = new List<BackEndParameter>();
 		parameters.Add (new BackEndParameter("email", admin.selectUserNameLabel.text));
 		parameters.Add(new BackEndParameter("stickerIDs", result));
 		//Call back end to give the selected stickers
-		StartCoroutine(StaticBackEnd.CallBackEndFunction((BackEndCalls)bac, parameters, OnGiveStickers, OnError));
+		StartCoroutine(StaticBackEnd.CallBackEndFunction(BackEndCalls.GiveAnyStickers, parameters, OnGiveStickers, OnError));
 	}
 	//When the back end returns, reload the stickers and show the unlocked message
 	public void OnGiveStickers(bool result){
