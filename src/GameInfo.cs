@@ -61,15 +61,15 @@ public class GameInfo : MonoBehaviour
     {
         if(tutorialCompany != null)
         {
-            CardsDisplay temp = GameObject.Find("CardsDisplay").GetComponent<CardsDisplay>();
+            CardsDisplay display = GameObject.Find("CardsDisplay").GetComponent<CardsDisplay>();
 
             // Only the first numberOfBrasilPacks containers are searched, so containers must hold
             // at least that many entries.
             for(int i = 0; i < cardsManager.numberOfBrasilPacks; i++)
             {
-                if(temp.containers[i].GetComponent<StickerPack>().stickers[0].companyID == tutorialCompany.companyID)
+                if(display.containers[i].GetComponent<StickerPack>().stickers[0].companyID == tutorialCompany.companyID)
                 {
-                    temp.containers[i].GetComponent<StickerPack>().EnterPack();
+                    display.containers[i].GetComponent<StickerPack>().EnterPack();
                     break;
                 }
             }

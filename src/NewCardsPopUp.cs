@@ -79,7 +79,7 @@ public class NewCardsPopUp : MonoBehaviour
         else
         {
             // A missing company name is filled from allCards by ID.
-            if (targetSticker.companyName == string.Empty || targetSticker.companyName == null || targetSticker.companyName == string.Empty)
+            if (targetSticker.companyName == string.Empty || targetSticker.companyName == null)
             {
                 for (int i = 0; i < GameInfo.gameInfo.cardsManager.allCards.Count; i++)
                 {
@@ -93,7 +93,7 @@ public class NewCardsPopUp : MonoBehaviour
 
             // If the name is still missing, the card is looked up among Brasil cards to choose the
             // Brasil tab.
-            if (targetSticker.companyName == string.Empty || targetSticker.companyName == null || targetSticker.companyName == string.Empty)
+            if (targetSticker.companyName == string.Empty || targetSticker.companyName == null)
             {
                 for (int i = 0; i < GameInfo.gameInfo.cardsManager.brasilCards.Count; i++)
                 {
@@ -105,38 +105,38 @@ public class NewCardsPopUp : MonoBehaviour
                 }
             }
 
-            System.Collections.Generic.List<Toggle> t = GameObject.Find("CardsDisplay").GetComponent<CardsDisplay>().allTabs;
+            System.Collections.Generic.List<Toggle> tabs = GameObject.Find("CardsDisplay").GetComponent<CardsDisplay>().allTabs;
 
-            for (int i = 0; i < t.Count; i++)
+            for (int i = 0; i < tabs.Count; i++)
             {
-                t[i].isOn = false;
+                tabs[i].isOn = false;
 
                 if (isBr)
                 {
-                    if (t[i].GetComponent<BrasilTabButton>())
+                    if (tabs[i].GetComponent<BrasilTabButton>())
                     {
-                        t[i].isOn = true;
-                        t[i].GetComponent<CompanyTabButton>().OnClick();
+                        tabs[i].isOn = true;
+                        tabs[i].GetComponent<CompanyTabButton>().OnClick();
                         break;
                     }
                 }
                 else
                 {
-                    if (t[i].GetComponent<CompanyTabButton>())
+                    if (tabs[i].GetComponent<CompanyTabButton>())
                     {
-                        System.Collections.Generic.List<string> l = t[i].GetComponent<CompanyTabButton>().includedLetters;
+                        System.Collections.Generic.List<string> includedLetters = tabs[i].GetComponent<CompanyTabButton>().includedLetters;
                         string letters = string.Empty;
-                        for (int j = 0; j < l.Count; j++)
+                        for (int j = 0; j < includedLetters.Count; j++)
                         {
-                            letters += l[j];
+                            letters += includedLetters[j];
                         }
 
                         // The tab is chosen by whether its letters contain the company name's
                         // first character. An empty name would throw.
                         if (letters.Contains(targetSticker.companyName.Substring(0, 1)))
                         {
-                            t[i].isOn = true;
-                            t[i].GetComponent<CompanyTabButton>().OnClick();
+                            tabs[i].isOn = true;
+                            tabs[i].GetComponent<CompanyTabButton>().OnClick();
                             break;
                         }
                     }

@@ -119,12 +119,12 @@ public class UnlockCards : MonoBehaviour{
 			}
 		}
 		//resize grid
-		float yHeigth = grid.GetComponent<GridLayoutGroup>().cellSize.y + grid.GetComponent<GridLayoutGroup>().spacing.y;
+		float rowHeight = grid.GetComponent<GridLayoutGroup>().cellSize.y + grid.GetComponent<GridLayoutGroup>().spacing.y;
 		// Shifts the grid down by its full content height, e.g. 10 stickers with cell 100 and
 		// spacing 10 move it 1100 below its start.
-		grid.position = new Vector3(grid.position.x, gridPos.y - companies.Count * yHeigth , grid.position.z);
+		grid.position = new Vector3(grid.position.x, gridPos.y - companies.Count * rowHeight , grid.position.z);
 		// The height matches the shift above, one row of cellSize plus spacing per sticker.
-		grid.GetComponent<RectTransform>().sizeDelta = new Vector2(grid.GetComponent<RectTransform>().sizeDelta.x,companies.Count*yHeigth);
+		grid.GetComponent<RectTransform>().sizeDelta = new Vector2(grid.GetComponent<RectTransform>().sizeDelta.x,companies.Count*rowHeight);
 	}
 	//In case of error with the back end call
 	public void OnError(){
