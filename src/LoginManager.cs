@@ -288,7 +288,7 @@ public class LoginManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// New accounts use accessType "0" and a password of "0", plus the chosen area.
+    /// New accounts are Client accounts with a password of "0", plus the chosen area.
     /// </summary>
     public void CreateUser()
     {
@@ -296,7 +296,7 @@ public class LoginManager : MonoBehaviour {
         List<BackEndParameter> param = new List<BackEndParameter>();
 
         param.Add(new BackEndParameter("email", emailField.text));
-        param.Add(new BackEndParameter("accessType", "0"));
+        param.Add(new BackEndParameter("accessType", ((int)AccessType.Client).ToString()));
         param.Add(new BackEndParameter("area", businessField.text));
         param.Add(new BackEndParameter("password", "0"));
 
